@@ -137,7 +137,7 @@ public class LevelController : MonoBehaviour {
         // Both position enums index these four-slot arrays, so their values must stay within 0 to
         // 3.
         GameScene._Instance._CarList.position = _StartPos[(int)_LevelData._PlayerPos];
-        if (_LevelData._PlayerDirection == LevelData.PlayerDirection.Clockwise) {
+        if (_LevelData._PlayerDirection == LevelData.Direction.Clock) {
             GameScene._Instance._CarList.GetComponent<RotateObject>()._RotateDirection = 1;
             GameScene._Instance.getCurPlayer().localEulerAngles = new Vector3(0f, 180f, 0f);
 
@@ -175,7 +175,7 @@ public class LevelController : MonoBehaviour {
     public void SpawnEnemy() {
         // Once every entry has spawned, further calls do nothing.
         if (_CurIndex < _LevelData._enemyData.Length) {
-            if (_LevelData._enemyData[_CurIndex]._Direction == LevelData.EnemyDirection.Clockwise) {
+            if (_LevelData._enemyData[_CurIndex]._Direction == EnemyData.Direction.Clock) {
                 Transform enemyTransform = Instantiate(_EnemyPrefab[(int)_LevelData._enemyData[_CurIndex]._CarID],
                                                                                                         _StartPos[(int)_LevelData._enemyData[_CurIndex]._Pos],
                                                                                                         Quaternion.Euler(new Vector3(0f, _EnemyEnterRotationYClock[(int)_LevelData._enemyData[_CurIndex]._Pos], 0f))) as Transform;

@@ -92,6 +92,7 @@ public class UI_Level : MonoBehaviour
 
     public void Button_StartGame(string levelID)
     {
+        DataInGame.Instance._CurLevel = int.Parse(levelID);
         AndroidSDK.Instance.closeBanner();
         Application.LoadLevel("GameScene");
 
