@@ -89,18 +89,12 @@ namespace UnityEngine
             }
         }
 
+        // Destroys a GameObject with its children.
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject go)
-            {
-                go.transform.parent = null;
-                Engine.Remove(go);
-            }
-            else if (obj is Component c)
-            {
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
-            }
+            GameObject go = (GameObject)obj;
+            go.transform.parent = null;
+            Engine.Remove(go);
         }
 
         public static void DontDestroyOnLoad(Object obj)
