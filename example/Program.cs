@@ -18,7 +18,6 @@ while ((line = Console.ReadLine()) != null)
     }
     Console.WriteLine("> " + line);
     float[] n = w.Skip(1).Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0).ToArray();
-    GameObject tagged = Engine.Live().FirstOrDefault(go => go.tag == w.Last());
     switch (w[0])
     {
         case "quit":
@@ -50,13 +49,11 @@ while ((line = Console.ReadLine()) != null)
             break;
         case "trigger":
         case "collide":
-            if (Application.loadedLevelName != "GameScene" || tagged == null)
+            if (!Scenes.Contact(w.Last(), w[0] == "trigger"))
             {
                 Console.WriteLine("nothing tagged " + w.Last() + " in the race");
                 continue;
             }
-            GameObject car = GameScene._Instance.getCurPlayer().gameObject;
-            car.SendMessage(w[0] == "trigger" ? "OnTriggerEnter" : "OnCollisionEnter", w[0] == "trigger" ? tagged.GetComponent<Collider>() : new Collision(tagged));
             break;
         case "load":
             Application.LoadLevel(w[1]);

@@ -219,6 +219,19 @@ public static class Scenes
         shop._LabelGold = Add<UILabel>(root, "LabelGold");
     }
 
+    // A physics contact of the player's car with a live object of that tag; false when the race has none.
+    public static bool Contact(string tag, bool trigger)
+    {
+        GameObject other = Engine.Live().FirstOrDefault(go => go.tag == tag);
+        if (Application.loadedLevelName != "GameScene" || other == null)
+        {
+            return false;
+        }
+        GameObject car = GameScene._Instance.getCurPlayer().gameObject;
+        car.SendMessage(trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? other.GetComponent<Collider>() : new Collision(other));
+        return true;
+    }
+
     static Transform Root(string name)
     {
         return new GameObject(name).transform;

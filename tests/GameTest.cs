@@ -50,12 +50,9 @@ public abstract class GameTest
         Engine.Frame();
     }
 
-    // A physics contact of the player's car with an object of that tag.
     protected static void Contact(string tag, bool trigger = true)
     {
-        GameObject other = Engine.Live().First(go => go.tag == tag);
-        GameObject car = GameScene._Instance.getCurPlayer().gameObject;
-        car.SendMessage(trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? other.GetComponent<Collider>() : new Collision(other));
+        Assert.True(Scenes.Contact(tag, trigger));
         Engine.Frame();
     }
 }
