@@ -35,8 +35,8 @@ while ((line = Console.ReadLine()) != null)
             Engine.Key(Enum.Parse<KeyCode>(w[1]));
             break;
         case "click":
-            // What an NGUI button does: a call of the loaded scene's public method.
-            MonoBehaviour target = Engine.Live().SelectMany(go => go.GetComponents<MonoBehaviour>()).FirstOrDefault(b => b.GetType().GetMethod(w[1]) != null);
+            // What an NGUI button does: a call of the loaded scene's public Button_ method; store callbacks are no buttons.
+            MonoBehaviour target = Engine.Live().SelectMany(go => go.GetComponents<MonoBehaviour>()).FirstOrDefault(b => w[1].StartsWith("Button_") && b.GetType().GetMethod(w[1]) != null);
             if (target == null)
             {
                 Console.WriteLine("no button calls " + w[1]);
