@@ -88,9 +88,11 @@ public class AndroidSDK : MonoBehaviour {
 
 	public void exitGame(){
 		// The current activity must define a no-argument showExit method, or this call fails.
-		AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
-		jo.Call ("showExit");
+		if (Application.platform == RuntimePlatform.Android){
+			AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
+			jo.Call ("showExit");
+		}
 	}
 
 	public void submitScore(string leaderboradID,int score){

@@ -66,8 +66,8 @@ public class UI_Result : MonoBehaviour
         else
         {
             AudioController.Instance.playSFXLose();
-            // After a loss, Next shows only if the next level is already unlocked.
-            if (DataInGame.Instance._CurLevel < PlayerPrefs.GetInt("MaxLevel"))
+            // After a loss, Next shows only if the next level is already unlocked and exists.
+            if (DataInGame.Instance._CurLevel < PlayerPrefs.GetInt("MaxLevel") && DataInGame.Instance._CurLevel < 90)
             {
                 _ButtonNext.gameObject.SetActive(true);
             }
@@ -172,7 +172,7 @@ public class UI_Result : MonoBehaviour
         AndroidSDK.Instance.closeBanner();
 
         DataInGame.Instance._IsFirstRevive = true;
-        // Reachable only when the level is below 90 or the next level is already unlocked.
+        // Reachable only when the level is below 90, after a loss only if the next level is unlocked.
         DataInGame.Instance._CurLevel++;
 
         Application.LoadLevel("GameScene");

@@ -13,8 +13,8 @@ public class Water : MonoBehaviour {
 
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// Runs on the fixed step, so the scroll speed doesn't follow the frame rate.
+	void FixedUpdate () {
 		for (int i=0;i<_Water1.Length;i++)
 		{
 

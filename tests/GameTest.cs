@@ -22,6 +22,7 @@ public abstract class GameTest
         DataInGame.Instance = new DataInGame();
         UI_Loading._DidGameGlobalControllerCreate = false;
         Application.systemLanguage = SystemLanguage.English;
+        Application.platform = RuntimePlatform.LinuxPlayer;
         Console.SetOut(Output);
     }
 

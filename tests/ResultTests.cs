@@ -51,6 +51,8 @@ public class ResultTests : GameTest
         Assert.True(Active(result._LabelLose.transform) && !Active(result._ButtonNext));
         Assert.Equal("PERDRE", result._LabelLose.text);
         Assert.True(Active(Result(2, 0)._ButtonNext));
+        PlayerPrefs.SetInt("MaxLevel", 91);
+        Assert.False(Active(Result(90, 0)._ButtonNext));
     }
 
     [Fact]

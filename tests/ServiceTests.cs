@@ -27,6 +27,7 @@ public class ServiceTests : GameTest
         Assert.Contains("OpenURL http://portal.example/play/partner/MiniPutt-GemForest/", Output.ToString());
 
         Open<UI_Main>("UIMain");
+        Application.platform = RuntimePlatform.Android;
         Engine.Key(KeyCode.Escape);
         Engine.Frame();
         Assert.Contains("currentActivity.showExit()", Output.ToString());

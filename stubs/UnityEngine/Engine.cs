@@ -195,7 +195,8 @@ namespace UnityEngine
     {
         public static string loadedLevelName;
         public static int targetFrameRate;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        // Off a phone; the host may set Android.
+        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 
         // Follows the machine's LANG, such as fr_FR.UTF-8; the host may set it.
         public static SystemLanguage systemLanguage = Language(Environment.GetEnvironmentVariable("LANG") ?? "");
