@@ -71,13 +71,13 @@ public class UI_Level : MonoBehaviour
         int page = Mathf.Clamp((PlayerPrefs.GetInt("MaxLevel") - 1) / 15, 0, 5);
         _ScrollView.MoveRelative(new Vector3(-1280 * page, 0, 0));
 
-        int temp = 0;
+        int totalScore = 0;
         for (int i = 0; i < 90; i++)
         {
             // Levels with no saved best add 0.
-            temp += PlayerPrefs.GetInt("BestScore" + (i + 1));
+            totalScore += PlayerPrefs.GetInt("BestScore" + (i + 1));
         }
-        _LabelTotalScore.text = string.Empty + temp;
+        _LabelTotalScore.text = string.Empty + totalScore;
     }
 
     // Update is called once per frame
