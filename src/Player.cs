@@ -191,15 +191,14 @@ public class Player : MonoBehaviour
             }
             else
             {
-                // With no touch, speed drifts back to _SpeedNormal. The literal 1 below equals
-                // _SpeedNormal.
+                // With no touch, speed drifts back to _SpeedNormal.
                 if (!_SpeedSoundEnable)
                 {
                     _SpeedSoundEnable = true;
                 }
                 // Above 1 it loses 0.03 per tick but can't drop under 1. Below 1 it gains 0.02 per
                 // tick, capped at 1.
-                if (_Transform.parent.GetComponent<RotateObject>()._RotateSpeed > 1)
+                if (_Transform.parent.GetComponent<RotateObject>()._RotateSpeed > _SpeedNormal)
                 {
                     _Transform.parent.GetComponent<RotateObject>()._RotateSpeed = Mathf.Clamp(_Transform.parent.GetComponent<RotateObject>()._RotateSpeed - _Dec, _SpeedNormal, _SpeedMax);
                 }
@@ -288,7 +287,7 @@ public class Player : MonoBehaviour
                 _Transform.GetComponent<Animator>().SetBool("PlayerCrashAnti", true);
             }
             //stop
-            Instantiate(_ParticleDie, new Vector3(_Transform.position.x, _Transform.position.y, _Transform.position.z), Quaternion.identity);
+            Instantiate(_ParticleDie, _Transform.position, Quaternion.identity);
             _Transform.Find("Point light").gameObject.SetActive(false);
 
 
