@@ -46,9 +46,7 @@ public class UI_Main : MonoBehaviour
         }
         else
         {
-            int umeng = PlayerPrefs.GetInt("Umeng");
-            umeng++;
-            PlayerPrefs.SetInt("Umeng", umeng);
+            PlayerPrefs.SetInt("Umeng", PlayerPrefs.GetInt("Umeng") + 1);
         }
 
         AndroidSDK.Instance.showAD();

@@ -120,8 +120,7 @@ public class UI_Select : MonoBehaviour {
 		_CarList.position=new Vector3(_ScrollView.transform.localPosition.x/80,-1,0);
 		for (int i=0;i<10;i++)
 		{
-			float scale=0f;
-			scale=0.7f+Mathf.Clamp((10-Mathf.Abs(_Car[i].position.x))*0.03f,0f,0.3f);
+			float scale=0.7f+Mathf.Clamp((10-Mathf.Abs(_Car[i].position.x))*0.03f,0f,0.3f);
 			_Car[i].localScale=new Vector3(scale,scale,scale);	
 		}
 		
@@ -271,9 +270,7 @@ public class UI_Select : MonoBehaviour {
 		_SpriteGetGold.GetComponent<TweenPosition>().ResetToBeginning();
 		_SpriteGetGold.GetComponent<TweenPosition>().PlayForward();
 		_LabelGetGold.text=""+ran;
-		int gold=PlayerPrefs.GetInt("Gold");
-		gold=gold+ran;
-		PlayerPrefs.SetInt("Gold",gold);	
+		PlayerPrefs.SetInt("Gold",PlayerPrefs.GetInt("Gold")+ran);
 		
 		_LabelGold.text=""+PlayerPrefs.GetInt("Gold");
 		
