@@ -50,9 +50,9 @@ public class GameScene : MonoBehaviour
         }
         _LabelScore.text = string.Empty + _Score;
 
-        _LabelTapLeft.text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.TAP_LEFT);
-        _LabelTapRight.text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.TAP_RIGHT);
-        _LabelTargetTitle.text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.TARGET);
+        _LabelTapLeft.text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.TAP_LEFT);
+        _LabelTapRight.text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.TAP_RIGHT);
+        _LabelTargetTitle.text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.TARGET);
     }
 
     public Transform getCurPlayer()

@@ -88,7 +88,7 @@ public class LocalizationTool : MonoBehaviour
     /// block covers all nine IDs; a new LabelID needs a case in every block, or that language
     /// returns an empty string.
     /// </summary>
-    public string SetText(LabelID id)
+    public string GetText(LabelID id)
     {
         // Stays empty only when id is none of the nine named values, such as an out-of-range int
         // cast to LabelID.

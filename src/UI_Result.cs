@@ -99,12 +99,12 @@ public class UI_Result : MonoBehaviour
 
         _LabelGold.text = string.Empty + PlayerPrefs.GetInt("Gold");
 
-        _UIRoot.Find("Button_Video/Label").GetComponent<UILabel>().text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.REVIVE);
-        _UIRoot.Find("Label_Level").GetComponent<UILabel>().text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.LEVEL);
-        _UIRoot.Find("Label_Score").GetComponent<UILabel>().text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.SCORE);
-        _UIRoot.Find("Label_BestScore").GetComponent<UILabel>().text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.BEST);
-        _LabelWin.text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.WIN);
-        _LabelLose.text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.LOSE);
+        _UIRoot.Find("Button_Video/Label").GetComponent<UILabel>().text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.REVIVE);
+        _UIRoot.Find("Label_Level").GetComponent<UILabel>().text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.LEVEL);
+        _UIRoot.Find("Label_Score").GetComponent<UILabel>().text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.SCORE);
+        _UIRoot.Find("Label_BestScore").GetComponent<UILabel>().text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.BEST);
+        _LabelWin.text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.WIN);
+        _LabelLose.text = LocalizationTool.Instance.GetText(LocalizationTool.LabelID.LOSE);
 
 
         // With ads on, an interstitial shows on every third result: the count runs 0, 1, 2 and

@@ -7,9 +7,9 @@ public class ServiceTests : GameTest
     public void LocalizationGivesTheListedLanguageElseEnglish()
     {
         Application.systemLanguage = SystemLanguage.German;
-        Assert.Equal("STUFE", LocalizationTool.Instance.SetText(LocalizationTool.LabelID.LEVEL));
+        Assert.Equal("STUFE", LocalizationTool.Instance.GetText(LocalizationTool.LabelID.LEVEL));
         Application.systemLanguage = SystemLanguage.Unknown;
-        Assert.Equal("TAP LEFT TO BRAKE", LocalizationTool.Instance.SetText(LocalizationTool.LabelID.TAP_LEFT));
+        Assert.Equal("TAP LEFT TO BRAKE", LocalizationTool.Instance.GetText(LocalizationTool.LabelID.TAP_LEFT));
     }
 
     [Fact]
