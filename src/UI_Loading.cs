@@ -17,7 +17,7 @@ public class UI_Loading : MonoBehaviour
     public static bool _DidGameGlobalControllerCreate = false;
 	
     private bool _StartColorChange = false;
-    private bool _StartColorChange1 = false;
+    private bool _StartColorChangeBack = false;
 
     void Start()
     {
@@ -32,7 +32,7 @@ public class UI_Loading : MonoBehaviour
 
         // Timeline: brighten from 1 s, darken from 3.5 s, load UIMain at 4.5 s.
         Invoke("StartColorChange", 1);
-        Invoke("StartColorChange1", 3.5f);	
+        Invoke("StartColorChangeBack", 3.5f);	
         Invoke("OnLoaded", 4.5f);
 
         AudioController.Instance.musicOff();
@@ -52,7 +52,7 @@ public class UI_Loading : MonoBehaviour
                 _MainCamera.backgroundColor.b + .01f
             );
         }
-        if (_MainCamera.backgroundColor.b > 0 && _StartColorChange1)
+        if (_MainCamera.backgroundColor.b > 0 && _StartColorChangeBack)
         {
             _MainCamera.backgroundColor = new Color(
                 _MainCamera.backgroundColor.r - .02f,
@@ -67,11 +67,11 @@ public class UI_Loading : MonoBehaviour
         _StartColorChange = true;
     }
 
-    void StartColorChange1()
+    void StartColorChangeBack()
     {
         // Brightening is turned off first so the two fades don't cancel each other.
         _StartColorChange = false;
-        _StartColorChange1 = true;
+        _StartColorChangeBack = true;
     }
 
 
