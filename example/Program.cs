@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 
 // Plays the engine's part: registers the scenes, opens the splash, then reads one command a line.
+Application.platform = RuntimePlatform.Android;
 Scenes.Register();
 PlayerPrefs.Open(args.Length > 0 ? args[0] : "PlayerPrefs.txt");
 Engine.Load("UILoading0");
